@@ -75,7 +75,7 @@ namespace CloudApi.Tests
         {
             EdsClentResponse response = EdsClient.BatchGetAcpConnectionTicket(List(instanceId), endUserId);
             Assert.False(response.success);
-            Assert.Contains(code, response.data);
+            Assert.StartsWith(code + ": ", response.data);
         }
 
         [Fact]
